@@ -31,11 +31,12 @@ namespace NIP24
         public bool IsActive(string nip)
         {
             Interlocked.Increment(ref firmStatusCount);
-            string[] row = FindNIP(nip);
+            if (!IsValidNIP(nip)) {
+                return false;
+            }
+            string[] row = Find(nip);
             if (row == null) {
-                if (LastError.Length == 0) {
-                    LastError = "Brak firmy o numerze NIP " + nip + ".";
-                }
+                LastError = "Brak firmy o numerze NIP " + nip + ".";
                 return false;
             }
             return row[1].Equals("1");
@@ -44,10 +45,10 @@ namespace NIP24
         public VATStatus GetVATStatus(string nip, bool direct)
         {
             Interlocked.Increment(ref vatStatusCount);
-            string[] row = FindNIP(nip);
-            if (row == null && LastError.Length > 0) {
+            if (!IsValidNIP(nip)) {
                 return null;
             }
+            string[] row = Find(nip);
             int status = (row == null) ? 0 : int.Parse(row[2]);
             string[] results = {
                 "Podmiot nie jest zarejestrowany jako podatnik VAT", "Czynny podatnik VAT",
@@ -71,8 +72,7 @@ namespace NIP24
             }
             LastError = "";
             string number = NIP.Normalize(euvat);
-            string[] row;
-            rows.Value.TryGetValue(number.StartsWith("PL") ? number.Substring(2) : number, out row);
+            string[] row = Find(number.StartsWith("PL") ? number.Substring(2) : number);
             return new VIESData {
                 Valid = row != null && row[3].Equals("1"),
                 ID = euvat,
@@ -99,18 +99,21 @@ namespace NIP24
         }
 
         /// <summary>
-        /// The row of a valid NIP, or null: with LastError set for an invalid number, and empty
-        /// for a valid number that no row holds.
+        /// Sets LastError: the reason for an invalid number, else empty.
         /// </summary>
-        string[] FindNIP(string nip)
+        bool IsValidNIP(string nip)
         {
-            if (!NIP.IsValid(nip)) {
-                LastError = "Numer NIP " + nip + " jest nieprawidłowy.";
-                return null;
-            }
-            LastError = "";
+            LastError = NIP.IsValid(nip) ? "" : "Numer NIP " + nip + " jest nieprawidłowy.";
+            return LastError.Length == 0;
+        }
+
+        /// <summary>
+        /// The registry's row of the number, or null.
+        /// </summary>
+        static string[] Find(string number)
+        {
             string[] row;
-            rows.Value.TryGetValue(NIP.Normalize(nip), out row);
+            rows.Value.TryGetValue(NIP.Normalize(number), out row);
             return row;
         }
 

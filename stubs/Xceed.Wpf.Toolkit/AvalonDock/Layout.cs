@@ -40,11 +40,11 @@ namespace Xceed.Wpf.AvalonDock.Layout
     }
 
     [ContentProperty("Children")]
-    public abstract class LayoutGroup<T> : LayoutElement where T : LayoutElement
+    public abstract class LayoutGroup : LayoutElement
     {
-        readonly Collection<T> children = new Collection<T>();
+        readonly Collection<LayoutElement> children = new Collection<LayoutElement>();
 
-        public Collection<T> Children
+        public Collection<LayoutElement> Children
         {
             get { return children; }
         }
@@ -53,18 +53,23 @@ namespace Xceed.Wpf.AvalonDock.Layout
         {
             get { return children; }
         }
+
+        internal IEnumerable<UIElement> ChildViews
+        {
+            get { return children.Select(child => child.CreateView()); }
+        }
     }
 
     /// <summary>
     /// Puts its children side by side in its Orientation, a GridSplitter between each two.
     /// </summary>
-    public abstract class LayoutOrientedGroup : LayoutGroup<LayoutElement>
+    public abstract class LayoutOrientedGroup : LayoutGroup
     {
         public Orientation Orientation { get; set; }
 
         internal override UIElement CreateView()
         {
-            return Arrange(Children.Select(child => child.CreateView()), Orientation);
+            return Arrange(ChildViews, Orientation);
         }
 
         internal override void WriteAttributes(XmlWriter writer)
@@ -114,13 +119,13 @@ namespace Xceed.Wpf.AvalonDock.Layout
     /// <summary>
     /// Shows its documents as tabs headed by their Title.
     /// </summary>
-    public class LayoutDocumentPane : LayoutGroup<LayoutDocument>
+    public class LayoutDocumentPane : LayoutGroup
     {
         internal override UIElement CreateView()
         {
             TabControl tabs = new TabControl();
-            foreach (LayoutDocument document in Children) {
-                tabs.Items.Add(document.CreateView());
+            foreach (UIElement view in ChildViews) {
+                tabs.Items.Add(view);
             }
             tabs.SelectedIndex = 0;
             return tabs;
@@ -130,11 +135,11 @@ namespace Xceed.Wpf.AvalonDock.Layout
     /// <summary>
     /// Stacks its anchorables, each one's Content under its Title.
     /// </summary>
-    public class LayoutAnchorablePane : LayoutGroup<LayoutAnchorable>
+    public class LayoutAnchorablePane : LayoutGroup
     {
         internal override UIElement CreateView()
         {
-            return LayoutOrientedGroup.Arrange(Children.Select(child => child.CreateView()), Orientation.Vertical);
+            return LayoutOrientedGroup.Arrange(ChildViews, Orientation.Vertical);
         }
     }
 
