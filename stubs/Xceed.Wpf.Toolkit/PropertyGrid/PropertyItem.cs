@@ -58,15 +58,13 @@ namespace Xceed.Wpf.Toolkit.PropertyGrid
             }
         }
 
-        string Text
+        string TextOf(object value)
         {
-            get {
-                ItemsSourceAttribute source = (ItemsSourceAttribute)descriptor.Attributes[typeof(ItemsSourceAttribute)];
-                if (source != null) {
-                    return ((IItemsSource)Activator.CreateInstance(source.Type)).GetValues().DisplayNameOf(Value);
-                }
-                return Convert.ToString(Value);
+            ItemsSourceAttribute source = (ItemsSourceAttribute)descriptor.Attributes[typeof(ItemsSourceAttribute)];
+            if (source != null) {
+                return ((IItemsSource)Activator.CreateInstance(source.Type)).GetValues().DisplayNameOf(value);
             }
+            return Convert.ToString(value);
         }
 
         internal static List<PropertyItem> Of(PropertyGrid grid, object component)
@@ -86,9 +84,9 @@ namespace Xceed.Wpf.Toolkit.PropertyGrid
             TextBlock name = new TextBlock { Text = descriptor.DisplayName, Width = 200, TextWrapping = TextWrapping.Wrap };
             DockPanel.SetDock(name, Dock.Left);
             row.Children.Add(name);
-            row.Children.Add(new TextBlock { Text = Text, TextWrapping = TextWrapping.Wrap });
-            panel.Children.Add(row);
             object value = Value;
+            row.Children.Add(new TextBlock { Text = TextOf(value), TextWrapping = TextWrapping.Wrap });
+            panel.Children.Add(row);
             if (isExpanded && value != null) {
                 foreach (PropertyItem item in Of(grid, value)) {
                     item.AddRows(panel, depth + 1);
