@@ -6,7 +6,8 @@ using System.Xml;
 namespace NIP24
 {
     /// <summary>
-    /// Reads a JPK_VAT ledger file into records and returns null when the file cannot be read.
+    /// Reads a JPK_VAT ledger file into records and returns null when the file cannot be read. A
+    /// JPK_VAT row without a name or document number throws InvalidDataException.
     /// </summary>
     public class JPKReader : IReader
     {
@@ -28,7 +29,7 @@ namespace NIP24
                     }
                 }
                 return records;
-            } catch (Exception) {
+            } catch (Exception e) when (!(e is InvalidDataException)) {
             }
             return null;
         }
@@ -50,7 +51,7 @@ namespace NIP24
                 }
 
                 return ReadJPK_VAT(doc, nsmgr);
-            } catch (Exception) {
+            } catch (Exception e) when (!(e is InvalidDataException)) {
             }
             return null;
         }
@@ -70,7 +71,7 @@ namespace NIP24
                 }
 
                 return ReadJPK_VAT(doc, nsmgr);
-            } catch (Exception) {
+            } catch (Exception e) when (!(e is InvalidDataException)) {
             }
             return null;
         }

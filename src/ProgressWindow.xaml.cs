@@ -140,30 +140,33 @@ namespace NIP24
             if (Properties.Settings.Default.CheckFirmStatus && (record.Firm == null))
             {
               AddDispatched(string.Format("NIP {0}: Sprawdzenie aktywności firmy", record.NIP));
-              // An invalid number skips this record's remaining checks with no progress report.
-              // Firm stays null, so the next run counts and tries it again.
+              // A number that is no Polish NIP skips only this check, with no progress report, so a
+              // foreign EU number still gets its VIES check. Firm stays null, so the next run counts
+              // and tries it again.
               if ((normnip = CheckPL(record.NIP)) == null)
               {
                 AddDispatched(string.Format("NIP {0}: Numer jest nieprawidłowy", record.NIP));
-                continue;
-              }
-              bool active = client.IsActive(normnip);
-              // false with no LastError is a confirmed inactive firm. false with an error text is
-              // a failed check and is stored as an error.
-              if (active || string.IsNullOrEmpty(client.LastError))
-              {
-                AddDispatched(string.Format("NIP {0}: OK", record.NIP));
-                record.Firm = new Firm(active);
               }
               else
               {
-                AddDispatched(string.Format("NIP {0}: Błąd: {1}", record.NIP, client.LastError));
-                record.Firm = new Firm(client.LastError);
+                bool active = client.IsActive(normnip);
+                // false with no LastError is a confirmed inactive firm. false with an error text is
+                // a failed check and is stored as an error.
+                if (active || string.IsNullOrEmpty(client.LastError))
+                {
+                  AddDispatched(string.Format("NIP {0}: OK", record.NIP));
+                  record.Firm = new Firm(active);
+                }
+                else
+                {
+                  AddDispatched(string.Format("NIP {0}: Błąd: {1}", record.NIP, client.LastError));
+                  record.Firm = new Firm(client.LastError);
+                }
+                // The 1 is for this record; the rest counts other records that received the same
+                // result. Those records now have a non-null Firm, so they are neither queried nor
+                // counted again.
+                worker.ReportProgress(1 + CopyFirmResult(record));
               }
-              // The 1 is for this record; the rest counts other records that received the same
-              // result. Those records now have a non-null Firm, so they are neither queried nor
-              // counted again.
-              worker.ReportProgress(1 + CopyFirmResult(record));
             }
 
             // Cancellation is checked after each individual request. At most one more lookup runs
@@ -180,20 +183,22 @@ namespace NIP24
               if ((normnip = CheckPL(record.NIP)) == null)
               {
                 AddDispatched(string.Format("NIP {0}: Numer jest nieprawidłowy", record.NIP));
-                continue;
-              }
-              VATStatus vat = client.GetVATStatus(normnip, true);
-              if (vat != null)
-              {
-                AddDispatched(string.Format("NIP {0}: OK", record.NIP));
-                record.VAT = new VAT(vat);
               }
               else
               {
-                AddDispatched(string.Format("NIP {0}: Błąd: {1}", record.NIP, client.LastError));
-                record.VAT = new VAT(client.LastError);
+                VATStatus vat = client.GetVATStatus(normnip, true);
+                if (vat != null)
+                {
+                  AddDispatched(string.Format("NIP {0}: OK", record.NIP));
+                  record.VAT = new VAT(vat);
+                }
+                else
+                {
+                  AddDispatched(string.Format("NIP {0}: Błąd: {1}", record.NIP, client.LastError));
+                  record.VAT = new VAT(client.LastError);
+                }
+                worker.ReportProgress(1 + CopyVATResult(record));
               }
-              worker.ReportProgress(1 + CopyVATResult(record));
             }
 
             if (worker.CancellationPending)

@@ -139,13 +139,20 @@ namespace NIP24
             if (ext.Equals(".csv"))
             {
                 // File.Create overwrites an existing file. Records are written in list order, each
-                // record writing its own output.
-                using (FileStream fs = File.Create(saveFileDialog.FileName))
+                // record writing its own output. A file that can't be written shows an error.
+                try
                 {
-                    foreach (Record record in listView.Items)
+                    using (FileStream fs = File.Create(saveFileDialog.FileName))
                     {
-                        record.Write(fs);
+                        foreach (Record record in listView.Items)
+                        {
+                            record.Write(fs);
+                        }
                     }
+                }
+                catch (Exception err)
+                {
+                    Helper.Error(err.Message);
                 }
                 return;
             }

@@ -45,11 +45,17 @@ namespace NIP24.Tests
 
         [Theory]
         [InlineData("JPK_FA.xml")]
-        [InlineData("JPK_VAT_NoName.xml")]
         [InlineData("missing.xml")]
         public void Read_FileThatIsNoReadableLedger_GivesNull(string name)
         {
             Assert.Null(Read(name));
+        }
+
+        [Fact]
+        public void Read_RowWithoutName_ThrowsWithTheMessage()
+        {
+            var err = Assert.Throws<InvalidDataException>(() => Read("JPK_VAT_NoName.xml"));
+            Assert.Equal(Properties.Resources.ErrInvalidData, err.Message);
         }
     }
 }
