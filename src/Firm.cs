@@ -73,7 +73,7 @@ namespace NIP24
       get
       {
         // Date only, in the local time of construction.
-        return date.ToString("yyyy-MM-dd");
+        return date.ToString(Helper.DateTimeFormat);
       }
     }
 
