@@ -26,7 +26,7 @@ namespace NIP24
             {
                 InitializeComponent();
             }
-            catch (System.Exception e)
+            catch (Exception e)
             {
                 Helper.Error(e.Message);
             }
@@ -46,7 +46,7 @@ namespace NIP24
                     // The layout is stored as Base64 of the serializer's XML output. Any failure
                     // in decoding or deserializing is swallowed and the layout declared in XAML
                     // stays in effect.
-                    System.IO.MemoryStream stream = new System.IO.MemoryStream(Convert.FromBase64String(Settings.Default.DockingManagerLayout));
+                    MemoryStream stream = new MemoryStream(Convert.FromBase64String(Settings.Default.DockingManagerLayout));
                     XmlLayoutSerializer serializer = new XmlLayoutSerializer(dockingManager);
                     serializer.Deserialize(stream);
                 }
@@ -87,7 +87,7 @@ namespace NIP24
             {
                 Process.Start("mailto:contact@vendor.example?subject=Program NIP24");
             }
-            catch (System.Exception err)
+            catch (Exception err)
             {
                 Helper.Error(err.Message);
             }
@@ -99,7 +99,7 @@ namespace NIP24
             {
                 Process.Start(Properties.Resources.DocURL);
             }
-            catch (System.Exception err)
+            catch (Exception err)
             {
                 Helper.Error(err.Message);
             }
@@ -111,7 +111,7 @@ namespace NIP24
             {
                 Process.Start(Properties.Resources.LoginURL);
             }
-            catch (System.Exception err)
+            catch (Exception err)
             {
                 Helper.Error(err.Message);
             }
